@@ -1,0 +1,41 @@
+using System;
+using Dot.StreamObject;
+
+namespace Ixlelin.Entity
+{
+	/// <summary>
+	/// 程式名稱: PNNCDTMEntity 网路(Entity)
+	/// 程式說明: PNNCDTM
+	/// </summary>
+    public class PNNCDTMEntity : EntityObject
+    {
+        /// <summary>
+        /// 网路
+        /// </summary>
+        [AttributeMapping(TableName = "PNNCDTM", ColumnName = "PN_NET_CODE")]
+        public string PN_NET_CODE
+        {
+            get { return this._PN_NET_CODE; }
+            set { this._PN_NET_CODE = value; }
+        }
+
+        /// <summary>
+        /// 网路名称
+        /// </summary>
+        [AttributeMapping(TableName = "PNNCDTM", ColumnName = "PN_NET_NAME01")]
+        public string PN_NET_NAME01
+        {
+            get { return this._PN_NET_NAME01; }
+            set { this._PN_NET_NAME01 = value; }
+        }
+
+	//************************
+	//*物件欄位設定 *
+	//************************
+		#region "AMSAttribute"
+		//欄位值
+		private string           _PN_NET_CODE        = "";
+		private string           _PN_NET_NAME01      = "";
+		#endregion
+	}
+}
