@@ -25,7 +25,7 @@ namespace Ixlelin.Tests
                 {
                     using (SqliteCommand oCommand = oConnection.CreateCommand())
                     {
-                        oCommand.CommandText = File.ReadAllText(Path.Combine(Root(), cSql));
+                        oCommand.CommandText = File.ReadAllText(Path.Combine(Root, cSql));
                         oCommand.ExecuteNonQuery();
                     }
                 }
@@ -44,7 +44,9 @@ namespace Ixlelin.Tests
             }
         }
 
-        private static string Root([CallerFilePath] string cFile = "")
+        protected static readonly string Root = Checkout();
+
+        private static string Checkout([CallerFilePath] string cFile = "")
         {
             return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(cFile), ".."));
         }

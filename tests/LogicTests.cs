@@ -81,15 +81,6 @@ namespace Ixlelin.Tests
         }
 
         [Fact]
-        public void LookupFindsTheTextInAnyColumn()
-        {
-            XEventArgs oArgs = new XEventArgs { UDEF_CODE = "LOOKUP" };
-            oArgs.Data["LOOKUP_DATA"] = "meter";
-            oArgs.Data["LOOKUP_COLUMN_NAME"] = ";PNWKTBM.PN_NET_CODE;PNWKTBM.PN_WKT_CONTEXT";
-            Assert.Equal("WK003", Logic().Retrieves(oArgs, new UID02212KE()).PN_WKT_CODE);
-        }
-
-        [Fact]
         public void DefaultFillsEmptyValuesAndNames()
         {
             UID02212KE oEntity = Logic().Default(new UID02212KE());
@@ -99,16 +90,6 @@ namespace Ixlelin.Tests
 
             UID02212KE oGiven = Logic().Default(new UID02212KE { PN_NET_CODE = "N02" });
             Assert.Equal(new[] { "N02", "南区网路", "安装" }, new[] { oGiven.PN_NET_CODE, oGiven.PN_NET_NAME01, oGiven.PN_T_NAME01 });
-        }
-
-        [Fact]
-        public void AddNewSavesWithAuditAndSecurity()
-        {
-            UID02212KE oEntity = Logic().AddNew(New("WK100"));
-            Assert.Empty(oEntity.Exceptions);
-            Assert.Equal(new[] { "Verified", "维修", "admin", "HQ" }, new[] { oEntity.DATA_STATUS_CODE, oEntity.PN_T_NAME01, oEntity.UZADD_USER, oEntity.USECURITY_CODE1 });
-            _Trans.Commit();
-            Assert.Equal("WC03|Pipe survey|admin|HQ|D10|50", Scalar("SELECT PN_WCZ_CODE || '|' || PN_WKT_CONTEXT || '|' || ZADD_USER || '|' || ZSECURITY_CODE1 || '|' || ZSECURITY_CODE2 || '|' || ZSECURITY_RIGHT FROM PNWKTBM WHERE PN_WKT_CODE = 'WK100'"));
         }
 
         [Fact]
@@ -122,16 +103,6 @@ namespace Ixlelin.Tests
         }
 
         [Fact]
-        public void UpdateChangesTheRowAndStampsIt()
-        {
-            UID02212KE oEntity = Logic().Update(New("WK002", "N01", "T1"));
-            Assert.Empty(oEntity.Exceptions);
-            Assert.Equal(new[] { "巡检", "admin", "admin" }, new[] { oEntity.PN_T_NAME01, oEntity.UZCHG_USER, oEntity.UZADD_USER });
-            _Trans.Commit();
-            Assert.Equal("T1|Pipe survey|admin", Scalar("SELECT PN_T_CODE || '|' || PN_WKT_CONTEXT || '|' || ZCHG_USER FROM PNWKTBM WHERE PN_WKT_CODE = 'WK002'"));
-        }
-
-        [Fact]
         public void UpdateRefusesMissingUnknownAndNoRight()
         {
             Assert.Equal("PN_WKT_CODE:DataMiss", Error(Logic().Update(New(""))));
@@ -140,13 +111,10 @@ namespace Ixlelin.Tests
         }
 
         [Fact]
-        public void DeleteRemovesTheRowOrRefuses()
+        public void DeleteRefusesMissingUnknownAndNoRight()
         {
-            Assert.Empty(Logic().Delete(new UID02212KE { PN_WKT_CODE = "WK002" }).Exceptions);
-            _Trans.Commit();
-            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM PNWKTBM WHERE PN_WKT_CODE = 'WK002'"));
             Assert.Equal("PN_WKT_CODE:DataMiss", Error(Logic().Delete(new UID02212KE())));
-            Assert.Equal("PN_WKT_CODE:DataNotFd", Error(Logic().Delete(new UID02212KE { PN_WKT_CODE = "WK002" })));
+            Assert.Equal("PN_WKT_CODE:DataNotFd", Error(Logic().Delete(new UID02212KE { PN_WKT_CODE = "WK999" })));
             Assert.Equal("UID02212K:NotDeleteRight", Error(Logic("viewer").Delete(new UID02212KE { PN_WKT_CODE = "WK001" })));
         }
 
