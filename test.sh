@@ -3,12 +3,7 @@
 # its stand-ins and tests, and runs the tests under Mono.
 set -euo pipefail
 cd "$(dirname "$0")"
-need=()
-[ -f /usr/lib/mono/4.5/System.Web.dll ] || need+=(mono-devel)
-[ -f /usr/lib/mono/4.5/Mono.Data.Sqlite.dll ] || need+=(libmono-sqlite4.0-cil)
-if [ ${#need[@]} -gt 0 ]; then
-  apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${need[@]}"
-fi
+bash install.sh mono-devel libmono-sqlite4.0-cil
 dotnet build tests/Tests.csproj -nologo -v q
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
 log=$(mktemp)
