@@ -133,6 +133,18 @@ namespace Ixlelin.Tests
         }
 
         [Fact]
+        public void GridShowsAPageAndKeepsIt()
+        {
+            Scalar("WITH RECURSIVE n(i) AS (SELECT 10 UNION ALL SELECT i + 1 FROM n WHERE i < 25) INSERT INTO PNWKTBM (PN_WKT_CODE) SELECT 'WK0' || i FROM n");
+            string cPage = Page("ZZLiveBlock=DEMO");
+            Assert.Equal(15, Grid(cPage).Length);
+            cPage = Post(cPage, "Wxf_PAGE", "1");
+            Assert.Equal(new[] { "WK021", "WK022", "WK023", "WK024", "WK025" }, Grid(cPage));
+            Assert.Equal("WK002", Value(Post(cPage, "ZZEventArgs", "NEXT"), "Txt_PNWKTBM_PN_WKT_CODE"));
+            Assert.Equal(5, Grid(Post(cPage, "ZZEventArgs", "NEXT")).Length);
+        }
+
+        [Fact]
         public void ActiveTabRestoresLookupOptionStageAndGrid()
         {
             string cPage = Page("ZZLiveBlock=DEMO&ZZEventArgs=ACTIVETAB&Txt_PNWKTBM_PN_WKT_CODE=WK002&ZZPanel.UID02212K.lookup=Valve"
