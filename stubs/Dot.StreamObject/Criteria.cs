@@ -196,7 +196,6 @@ namespace Dot.StreamObject
 
         public object this[string cName]
         {
-            get { return _Row[cName]; }
             set { _Row[cName] = value; }
         }
 
