@@ -84,7 +84,7 @@ namespace Dot.StreamObject
         public void RetrieveEntity(EntityObject oEntity)
         {
             List<object> oValues = new List<object>();
-            string cWhere = KeyClause(oEntity, oValues);
+            string cWhere = KeyClause(oEntity, Keys(Mapping.Table(oEntity.GetType())), oValues);
             DataTable oRows = Query("SELECT * FROM " + Mapping.Table(oEntity.GetType()) + " WHERE " + cWhere, oValues.ToArray());
             oEntity.Verified = false;
             if (oRows.Rows.Count > 0) Fill(oEntity, oRows.Rows[0]);
@@ -108,7 +108,7 @@ namespace Dot.StreamObject
             {
                 List<string> oSets = new List<string>();
                 for (int i = 0; i < oColumns.Count; i++) oSets.Add(oColumns[i] + " = @p" + i);
-                Execute("UPDATE " + cTable + " SET " + string.Join(", ", oSets) + " WHERE " + KeyClause(oEntity, oValues), oValues.ToArray());
+                Execute("UPDATE " + cTable + " SET " + string.Join(", ", oSets) + " WHERE " + KeyClause(oEntity, oKeys, oValues), oValues.ToArray());
             }
             else
             {
@@ -122,7 +122,7 @@ namespace Dot.StreamObject
         public void DeleteEntity(EntityObject oEntity)
         {
             List<object> oValues = new List<object>();
-            Execute("DELETE FROM " + Mapping.Table(oEntity.GetType()) + " WHERE " + KeyClause(oEntity, oValues), oValues.ToArray());
+            Execute("DELETE FROM " + Mapping.Table(oEntity.GetType()) + " WHERE " + KeyClause(oEntity, Keys(Mapping.Table(oEntity.GetType())), oValues), oValues.ToArray());
             oEntity.Verified = false;
         }
 
@@ -187,10 +187,10 @@ namespace Dot.StreamObject
             return oConnection;
         }
 
-        private string KeyClause(EntityObject oEntity, List<object> oValues)
+        private static string KeyClause(EntityObject oEntity, List<string> oKeys, List<object> oValues)
         {
             List<string> oTerms = new List<string>();
-            foreach (string cKey in Keys(Mapping.Table(oEntity.GetType())))
+            foreach (string cKey in oKeys)
             {
                 oTerms.Add(cKey + " = @p" + oValues.Count);
                 oValues.Add(ToDb(Mapping.Property(oEntity.GetType(), cKey).GetValue(oEntity, null)));
