@@ -121,6 +121,7 @@ namespace Ixlelin.Tests
         [Fact]
         public void SearchFiltersTheQueryAndKeysEachRow()
         {
+            Scalar("INSERT INTO PNWKTBM (PN_WKT_CODE) VALUES ('WK005'), ('WK006'), ('WK007'), ('WK008'), ('WK009'), ('WK010'), ('WK011'), ('WK012')");
             XEventArgs oArgs = new XEventArgs { Top = 10 };
             oArgs.Data["T1"] = "PN_NET_CODE";
             oArgs.Data["V1"] = "N01";
@@ -132,6 +133,7 @@ namespace Ixlelin.Tests
             Assert.Equal(7, oWxf.Columns.Count);
 
             Assert.Equal(2, Logic().Search(new XEventArgs { Top = 1 }, new UID02212KE()).Wxf.Rows.Count);
+            Assert.Equal(12, Logic().Search(new XEventArgs { Top = 20 }, new UID02212KE()).Wxf.Rows.Count);
             Assert.Equal("UID02212K:NotAccessRight", Error(Logic("nobody").Search(oArgs, new UID02212KE())));
         }
 
