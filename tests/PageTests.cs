@@ -188,6 +188,9 @@ namespace Ixlelin.Tests
                 Value(cPage, "Txt_PNWKTBM_PN_FINISHED_DATE"), Regex.Match(cPage, "UZCHG_USER\">([^<]*)<").Groups[1].Value });
             Assert.Equal("Valve replaced|2026-03-15|admin|admin", Scalar("SELECT PN_WKT_CONTEXT || '|' || substr(PN_FINISHED_DATE, 1, 10) || '|' || ZCHG_USER || '|' || ZADD_USER"
                 + " FROM PNWKTBM WHERE PN_WKT_CODE = 'WK002' AND ZCHG_DATE IS NOT NULL"));
+
+            Scalar("CREATE TRIGGER PNWKTBM_LOCKED BEFORE UPDATE ON PNWKTBM BEGIN SELECT RAISE(ABORT, 'locked'); END");
+            Assert.Contains("locked", Post(cPage, "ZZEventArgs", "UPDATE", "Txt_PNWKTBM_PN_WKT_CONTEXT", "Valve checked").Split(new[] { "class=\"exceptions\">" }, 2, StringSplitOptions.None)[1]);
         }
 
         [Fact]

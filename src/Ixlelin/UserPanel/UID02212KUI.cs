@@ -69,7 +69,7 @@ namespace Ixlelin.UserPanel
 					_XEventArgs.Data["LOOKUP_DATA"]        = _UID02212KV.ZZLookup;
 					_XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "PN_WKT_CODE";
 					_UID02212KV.ZZPanels["UID02212K","lookup"]  = _UID02212KV.ZZLookup;
-					_UID02212KV.ZZPanels["UID02212K","column"]  = _UID02212KV.ZZLookup;
+					_UID02212KV.ZZPanels["UID02212K","column"]  = _UID02212KV.ZZWebOption;
 				}
 			}
 			else if ( cDefined_Code == "PICKUP")
@@ -251,6 +251,7 @@ namespace Ixlelin.UserPanel
 			//系統 異常
 			catch(Exception iException)
 			{
+				_UID02212KV.Exceptions.Add(new Dot.StreamObject.LogisticException("UID02212K", iException.Message, ""));
 				ZZTrace.Error(ZFILE_NAME,iException);
 				try{
 					Trans.RollBack();
