@@ -190,7 +190,7 @@ namespace Ixlelin.Tests
                 + " FROM PNWKTBM WHERE PN_WKT_CODE = 'WK002' AND ZCHG_DATE IS NOT NULL"));
 
             Scalar("CREATE TRIGGER PNWKTBM_LOCKED BEFORE UPDATE ON PNWKTBM BEGIN SELECT RAISE(ABORT, 'locked'); END");
-            Assert.Contains("locked", Post(cPage, "ZZEventArgs", "UPDATE", "Txt_PNWKTBM_PN_WKT_CONTEXT", "Valve checked").Split(new[] { "class=\"exceptions\">" }, 2, StringSplitOptions.None)[1]);
+            Assert.Matches("<li>UID02212K: [^<]*locked </li>", Post(cPage, "ZZEventArgs", "UPDATE", "Txt_PNWKTBM_PN_WKT_CONTEXT", "Valve checked"));
         }
 
         [Fact]

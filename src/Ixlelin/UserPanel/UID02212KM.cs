@@ -204,7 +204,7 @@ namespace Ixlelin.UserPanel {
 
 			Logistic.QueryRows objRows = new Logistic.QueryRows(base.Trans);
 			objRows.CommandText = objQLite.SQLStatement;
-			objRows.Top = objEventArgs.Top + 1;
+			objRows.Top = objQueryStatement.Restrict;
 			objRows.Open();
 
 			Logistic.Wxf objWxf = new Logistic.Wxf();
