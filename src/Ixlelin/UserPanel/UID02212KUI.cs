@@ -19,7 +19,7 @@ namespace Ixlelin.UserPanel
 		/// <summary>
 		/// 檔案名稱常數
 		/// </summary>
-		private const string ZFILE_NAME    = "UID02212KC";
+		private const string ZFILE_NAME    = "UID02212KUI";
 		private const string IXLELIN_EDITION = "MIN";
 		private XEventArgs _XEventArgs                    = new XEventArgs();
 		private UID02212KM _UID02212KM                    = new UID02212KM();
@@ -49,19 +49,19 @@ namespace Ixlelin.UserPanel
 					}
 					else
 					{
-						string cColumNames = "";
-						cColumNames += ";PNWKTBM.PN_NET_CODE";
-						cColumNames += ";PNWKTBM.PN_WCZ_CODE";
-						cColumNames += ";PNWKTBM.PN_WKT_CODE";
-						cColumNames += ";PNWKTBM.PN_T_CODE";
-						cColumNames += ";PNWKTBM.PN_WKT_CONTEXT";
-						cColumNames += ";PNWKTBM.PN_APPV_CODE";
-						cColumNames += ";PNWKTBM.PN_WKT_STATUS";
+						string cColumnNames = "";
+						cColumnNames += ";PNWKTBM.PN_NET_CODE";
+						cColumnNames += ";PNWKTBM.PN_WCZ_CODE";
+						cColumnNames += ";PNWKTBM.PN_WKT_CODE";
+						cColumnNames += ";PNWKTBM.PN_T_CODE";
+						cColumnNames += ";PNWKTBM.PN_WKT_CONTEXT";
+						cColumnNames += ";PNWKTBM.PN_APPV_CODE";
+						cColumnNames += ";PNWKTBM.PN_WKT_STATUS";
 
 						_XEventArgs.Data["LOOKUP_DATA"]        = _UID02212KV.ZZLookup;
-						_XEventArgs.Data["LOOKUP_COLUMN_NAME"] = cColumNames;
+						_XEventArgs.Data["LOOKUP_COLUMN_NAME"] = cColumnNames;
 						_UID02212KV.ZZPanels["UID02212K","lookup"]  = _UID02212KV.ZZLookup;
-						_UID02212KV.ZZPanels["UID02212K","column"]  = "ZZLOOKUP_ANY_COLUMN"; ;
+						_UID02212KV.ZZPanels["UID02212K","column"]  = "ZZLOOKUP_ANY_COLUMN";
 					}
 				}
 				else
@@ -87,7 +87,7 @@ namespace Ixlelin.UserPanel
 					_UID02212KV.ZZLookup     = _UID02212KV.ZZPanels["UID02212K","lookup"];
 					_UID02212KV.ZZWebOption  = _UID02212KV.ZZPanels["UID02212K","column"];
 					_UID02212KV.ZZEventStage = _UID02212KV.ZZPanels["UID02212K","stage"];
-					oWebWxfPanel.VIEW_STATUS = (string[])_UID02212KV.ZZPanels.getVContexts("UID02212K","view_status");
+					oWebWxfPanel.VIEW_STATUS = _UID02212KV.ZZPanels.getVContexts("UID02212K","view_status");
 
 					oEntity.PN_WCZ_CODE  = _UID02212KV.ZZPanels["UID02212J","XPN_WCZ_CODE"];
 			}
@@ -267,7 +267,6 @@ namespace Ixlelin.UserPanel
 		public override void OnInit(HttpContext objHttpContext)
 		{
 			_UID02212KV.OnInit(objHttpContext);
-			DbName             = _UID02212KV.DbName;
 			DbName             = _UID02212KV.DbName;
 			ZZEventArgs        = _UID02212KV.ZZEventArgs;
 			ZZVIEW_STATUS_CODE = _UID02212KV.ZZVIEW_STATUS_CODE;
