@@ -37,7 +37,7 @@ namespace Ixlelin.UserPanel
         private WebCaption objPNWKTBM_USTAGE_CODE = new WebCaption();
         private WebHideBox objDATA_VFS_UXDIR_CODE = new WebHideBox();
         private WebCaption objPNWKTBM_XUID_CODE = new WebCaption();
-        private System.Collections.Generic.List<AComponent> _ZZCDFElect = new System.Collections.Generic.List<AComponent>();
+        private System.Collections.Generic.List<AComponent> _ZZCDFControls = new System.Collections.Generic.List<AComponent>();
         public System.Collections.Generic.List<LogisticException> Exceptions = new System.Collections.Generic.List<LogisticException>();
 
 
@@ -196,8 +196,8 @@ namespace Ixlelin.UserPanel
             _WebOption.VIEW_STATUS_CODE = "VIEW";
 
           
-            bool bPasing = objSet.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES");
-            if (bPasing)
+            bool bLookupAnyColumn = objSet.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES");
+            if (bLookupAnyColumn)
             {
                 _WebOption.Add("ZZLOOKUP_ANY_COLUMN", _Captions.Caption(UID_CODE, "lbl_ZZLOOKUP_ANY_COLUMN"));
                 _WebOption.STATUS_CODE = "HIDDEN";
@@ -506,7 +506,7 @@ namespace Ixlelin.UserPanel
                 objCDF.NEW_LINE = true;
                 objCDF.NEW_CELL = true;
                 objCDF.LINE_REVEAL = false;
-                _ZZCDFElect.Add(objCDF);
+                _ZZCDFControls.Add(objCDF);
                 oXForm.AddObject(objCDF);
             }
 
