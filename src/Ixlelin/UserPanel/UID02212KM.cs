@@ -6,7 +6,6 @@ using Dot.StreamObject;
 using Ixlelin.Framework;
 using Ixlelin.Framework.Business;
 using Ixlelin.Framework.Util;
-using Framework = Ixlelin.Framework;
 using Logistic = Dot.StreamObject;
 using Ixlelin.Entity;
 
@@ -16,7 +15,7 @@ namespace Ixlelin.UserPanel {
 		private const string ZFILE_NAME = "UID02212KM";
 		private const string IXLELIN_EDITION = "MIN";
 
-		#region "......."
+		#region "Fields"
 		private Logistic.CriteriaRetrieve objRetrieveEntity;
 		private List<Logistic.EntityObject> objEntityContainer;
 		private Logistic.Condition objCondition;
@@ -27,7 +26,7 @@ namespace Ixlelin.UserPanel {
 		private XConvert _Convert = new XConvert();
 		#endregion
 
-		#region "......."
+		#region "Methods"
 		public UID02212KM() {
 			objDefault.UID_CODE = "UID02212K";
 		}
@@ -668,7 +667,7 @@ namespace Ixlelin.UserPanel {
 		    return _Entity;
 		} // Delete
 
-		public UID02212KE UserDefine(XEventArgs cMethod, UID02212KE _Entity) {
+		public UID02212KE UserDefine(XEventArgs objEventArgs, UID02212KE _Entity) {
 		    return _Entity;
 		} // UserDefine
 
